@@ -149,11 +149,11 @@ public class Tape : MonoBehaviour {
 		// Cursor runs 1 to 13; punching stops at 13, so columns 1 to 12 fill bits 0 to 23.
 		if(state == State.Ready && power.isOn == true && cursor < 13){
 			if(up == true){
-				points[(cursor-1)*2].renderer.material = doted;
+				points[(cursor-1)*2].material = doted;
 				code[(cursor-1)*2] = true;
 			}
 			if(down == true){
-				points[(cursor-1)*2+1].renderer.material = doted;
+				points[(cursor-1)*2+1].material = doted;
 				code[(cursor-1)*2+1] = true;
 			}
 			

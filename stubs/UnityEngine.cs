@@ -46,10 +46,6 @@ namespace UnityEngine {
 	public class Renderer : Component {
 		public bool enabled;
 		public Material material;
-
-		public Renderer(){
-			renderer = this;
-		}
 	}
 
 	public class MeshRenderer : Renderer {
