@@ -59,7 +59,7 @@ public class Speaker : MonoBehaviour {
 	}
 	
 	public void Recieve(bool[] sequence){
-		if(Compare(sequence,code) == true){
+		if(Compare(code,sequence) == true){
 			isBusy = true;
 			Play(right);
 		}else{
