@@ -161,7 +161,7 @@ public class Tape : MonoBehaviour {
 			
 			
 			// Head goes down only when both rows are punched.
-			if(up == true && down != false){
+			if(up == true && down == true){
 				pinHead.Pin(true);
 			}else{
 				pinHead.Pin(false);
